@@ -1,0 +1,385 @@
+namespace ClinicCoreSetting
+{
+    using System;
+    using System.Collections;
+    using System.ComponentModel;
+    using System.Data.SqlClient;
+    using System.Drawing;
+    using System.IO;
+    using System.Windows.Forms;
+    using Talmevik.Core.Setting;
+    using Talmevik.Winform;
+    using Talmevik.Common.Utility;
+
+
+    public class frmRunSQLScript : Form
+    {
+        private IContainer components;
+        private OpenFileDialog FileDialog;
+        private TableLayoutPanel tableLayoutPanel1;
+        private Button btnRunScript;
+        private Button btnLoadFromFile;
+        private CheckBox chkTrans;
+        private Label lblTable;
+        private ComboBox cboDatabase;
+        private Label lblDemographicCatalog;
+        public TextBox tbScript;
+
+        public frmRunSQLScript()
+        {
+            this.InitializeComponent();
+        }
+
+        private void btnLoadFromFile_Click(object sender, EventArgs e)
+        {
+            if (this.FileDialog.ShowDialog() == DialogResult.OK)
+            {
+                this.loadFromFile(this.FileDialog.FileName);
+            }
+        }
+
+        /// <summary>
+        /// Splits the script into batches at lines that read only GO, in any case, and runs them in
+        /// order against the database picked in the combo. With the transaction box checked, all
+        /// batches share one connection and one transaction.
+        /// </summary>
+        private void btnRunScript_Click(object sender, EventArgs e)
+        {
+            new CursorEx();
+            // A blank or whitespace-only script does nothing.
+            if (this.tbScript.Text.Trim() == string.Empty)
+            {
+                return;
+            }
+            else
+            {
+                // Holds the outcome of the last command. A false value makes the next pass of the
+                // loop ask the user before going on, and it also suppresses the final success
+                // message.
+                var flag = true;
+                var str = "";
+                var commands = new ArrayList();
+                foreach (var str2 in this.tbScript.Lines)
+                {
+                    if (!str2.ToUpper().Trim().Equals("GO"))
+                    {
+                        if (!str2.Trim().StartsWith("--") && !str2.Trim().StartsWith("/*") && !str2.Trim().Equals(string.Empty))
+                        {
+                            str = str + Environment.NewLine + str2;
+                        }
+                        else
+                        {
+                            continue;
+                        }
+                    }
+                    else
+                    {
+                        // Collapses runs of spaces one pair at a time, e.g. "A    B" becomes "A
+                        // B". Tabs become spaces only afterwards, so a tab next to a space leaves
+                        // two spaces.
+                        for (str = str.Trim();
+                            str.IndexOf("  ") > -1;
+                            str = str.Replace("  ", " "))
+                        {
+                        }
+                        str = str.Replace("\t", " ");
+                        if (!str.Equals(string.Empty))
+                        {
+                            commands.Add(str);
+                        }
+                        str = ""; // Clear previous command after added to command list
+                    }
+                }
+                // The text after the last GO is added as it stands, without trimming or space
+                // collapsing, so it still begins with a line break.
+                if (!str.Equals(""))
+                {
+                    commands.Add(str);
+                }
+                // Must run before the connection is opened. An empty database name keeps whatever
+                // connection string was built before.
+                this.SetConnectionString();
+                if (this.chkTrans.Checked)
+                {
+                    var conn = SqlConnectionObject.OpenConection();
+                    SqlConnectionObject.StartNewTransaction(conn);
+                    foreach (string cmd in commands)
+                    {
+                        try
+                        {
+                            // The user is asked before each command that follows a failure.
+                            // Choosing No rolls back every batch run so far.
+                            if (!flag)
+                            {
+                                if (
+                                    MessageBox.Show("Click Yes to continue the process. NO to cancel", "Error",
+                                        MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+                                {
+                                    SqlConnectionObject.Rollback();
+                                    return;
+                                }
+                                flag = true;
+                            }
+                            // The status label shows only the first line of a multi-line batch.
+                            if (cmd.IndexOf(Environment.NewLine) > 0)
+                            {
+                                this.lblTable.Text = "Running " + cmd.Substring(0, cmd.IndexOf(Environment.NewLine)) +
+                                                     " ...";
+                            }
+                            else
+                            {
+                                this.lblTable.Text = "Running " + cmd.Replace(Environment.NewLine, "") + " ...";
+                            }
+                            // EXEC batches are read as a scalar. A returned "0" counts as a
+                            // failure, and a null result keeps the previous outcome.
+                            if (cmd.Substring(0, 4).ToUpper().Equals("EXEC"))
+                            {
+                                var result = SqlConnectionObject.ReturnSingleField(cmd, conn);
+                                if (result != null)
+                                {
+                                    flag = !result.ToString().Equals("0");
+                                }
+                            }
+                            else
+                            {
+                                flag = SqlConnectionObject.RunNonQuery(cmd, conn);
+                            }
+                            // Lets the status label repaint between commands, since the whole run
+                            // happens on the UI thread.
+                            Application.DoEvents();
+                        }
+                        catch (Exception ex)
+                        {
+                            // Any exception ends the run. The error shows the failing batch text,
+                            // and in transaction mode the rollback covers every batch already run.
+                            GeneralUtils.ShowErrorMessage(ex.Message + Environment.NewLine + cmd, Talmevik.Common.eErrroLevel.ERROR);
+                            SqlConnectionObject.Rollback();
+                            this.Cursor = Cursors.Default;
+                            return;
+                        }
+                    }
+                    // Commits only when the last command reported success.
+                    if (flag)
+                    {
+                        SqlConnectionObject.Commit();
+                    }
+                }
+                else
+                {
+                    foreach (string cmd in commands)
+                    {
+                        try
+                        {
+                            // Without a transaction, batches that already ran stay applied when
+                            // the user chooses No.
+                            if (!flag &&
+                                (MessageBox.Show("Click Yes to continue the process. NO to cancel", "Error",
+                                    MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No))
+                            {
+                                return;
+                            }
+                            if (cmd.IndexOf(Environment.NewLine) > 0)
+                            {
+                                this.lblTable.Text = "Running " + cmd.Substring(0, cmd.IndexOf(Environment.NewLine)) +
+                                                     " ...";
+                            }
+                            else
+                            {
+                                this.lblTable.Text = "Running " + cmd.Replace(Environment.NewLine, "") + " ...";
+                            }
+                            if (cmd.Substring(0, 4).ToUpper().Equals("EXEC"))
+                            {
+                                var result = SqlConnectionObject.ReturnSingleField(cmd, 0);
+                                if (result != null)
+                                {
+                                    flag = !result.ToString().Equals("0");
+                                }
+                            }
+                            else
+                            {
+                                flag = SqlConnectionObject.RunNonQuery(cmd, 0);
+                            }
+                            Application.DoEvents();
+                        }
+                        catch (Exception ex)
+                        {
+                            GeneralUtils.ShowErrorMessage(ex.Message + Environment.NewLine + cmd, Talmevik.Common.eErrroLevel.ERROR);
+                            this.Cursor = Cursors.Default;
+                            return;
+                        }
+                    }
+                }
+                if (flag)
+                {
+                    MessageBox.Show("The script run finished!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                }
+                return;
+            }
+        }
+
+        private void SetConnectionString()
+        {
+            if (this.cboDatabase.Text != string.Empty)
+            {
+                var instance = DatabaseSetting.Instance;
+                var IntegratedSecurity = instance.MNAuthenticateMode == eAuthenticateMode.Trusted;
+                SqlConnectionObject.BuildConnectionString(instance.MNDataSource, this.cboDatabase.Text,
+                    IntegratedSecurity, instance.MNSqlUsername, instance.MNSqlPassword);
+            }
+        }
+
+        /// <summary>
+        /// Appends to any script already in the box rather than replacing it, and ends every line
+        /// with CRLF. The box is hidden while lines are added so it is not repainted for each line.
+        /// </summary>
+        private void loadFromFile(string fileName)
+        {
+            try
+            {
+                this.tbScript.Visible = false;
+                var reader = File.OpenText(fileName);
+                var line = reader.ReadLine();
+                while (line != null)
+                {
+                    this.tbScript.AppendText(line + "\r\n");
+                    line = reader.ReadLine();
+                }
+                reader.Close();
+                this.tbScript.Visible = true;
+            }
+            catch (Exception exception)
+            {
+                GeneralUtils.ShowErrorMessage(exception.Message, Talmevik.Common.eErrroLevel.ERROR);
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (this.components != null))
+            {
+                this.components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// The combo lists the three catalogs from the database settings, with the demographic
+        /// catalog selected first.
+        /// </summary>
+        private void frmRunSQLScript_Load(object sender, EventArgs e)
+        {
+            this.cboDatabase.Items.Add(new ComboItem<string>(DatabaseSetting.Instance.MNDemographicCatalog));
+            this.cboDatabase.Items.Add(new ComboItem<string>(DatabaseSetting.Instance.MNMedicalCatalog));
+            this.cboDatabase.Items.Add(new ComboItem<string>(DatabaseSetting.Instance.MNMedicalContentCatalog));
+            this.cboDatabase.Text = DatabaseSetting.Instance.MNDemographicCatalog;
+        }
+
+        private void InitializeComponent()
+        {
+            var resources = new ComponentResourceManager(typeof(frmRunSQLScript));
+            this.FileDialog = new OpenFileDialog();
+            this.tableLayoutPanel1 = new TableLayoutPanel();
+            this.btnRunScript = new Button();
+            this.btnLoadFromFile = new Button();
+            this.chkTrans = new CheckBox();
+            this.cboDatabase = new ComboBox();
+            this.lblDemographicCatalog = new Label();
+            this.lblTable = new Label();
+            this.tbScript = new TextBox();
+            this.tableLayoutPanel1.SuspendLayout();
+            base.SuspendLayout();
+            this.tableLayoutPanel1.ColumnCount = 6;
+            this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 87.52643f));
+            this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 12.47357f));
+            this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 94f));
+            this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 137f));
+            this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 91f));
+            this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 90f));
+            this.tableLayoutPanel1.Controls.Add(this.btnRunScript, 4, 1);
+            this.tableLayoutPanel1.Controls.Add(this.btnLoadFromFile, 3, 1);
+            this.tableLayoutPanel1.Controls.Add(this.chkTrans, 2, 1);
+            this.tableLayoutPanel1.Controls.Add(this.cboDatabase, 2, 1);
+            this.tableLayoutPanel1.Controls.Add(this.lblDemographicCatalog, 1, 1);
+            this.tableLayoutPanel1.Controls.Add(this.lblTable, 0, 1);
+            this.tableLayoutPanel1.Controls.Add(this.tbScript, 0, 0);
+            this.tableLayoutPanel1.Dock = DockStyle.Fill;
+            this.tableLayoutPanel1.Location = new Point(0, 0);
+            this.tableLayoutPanel1.Margin = new Padding(0, 3, 0, 3);
+            this.tableLayoutPanel1.Name = "tableLayoutPanel1";
+            this.tableLayoutPanel1.RowCount = 2;
+            this.tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.Percent, 50f));
+            this.tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.Absolute, 29f));
+            this.tableLayoutPanel1.Size = new Size(0x376, 0x1f2);
+            this.tableLayoutPanel1.TabIndex = 0x21;
+            this.btnRunScript.Anchor = AnchorStyles.Top;
+            this.btnRunScript.FlatStyle = FlatStyle.System;
+            this.btnRunScript.Location = new Point(0x31e, 0x1d8);
+            this.btnRunScript.Name = "btnRunScript";
+            this.btnRunScript.Size = new Size(0x55, 0x17);
+            this.btnRunScript.TabIndex = 4;
+            this.btnRunScript.Text = "Run script";
+            this.btnRunScript.UseVisualStyleBackColor = true;
+            this.btnRunScript.Click += new EventHandler(this.btnRunScript_Click);
+            this.btnLoadFromFile.Anchor = AnchorStyles.Top;
+            this.btnLoadFromFile.FlatStyle = FlatStyle.System;
+            this.btnLoadFromFile.Location = new Point(0x2c3, 0x1d8);
+            this.btnLoadFromFile.Name = "btnLoadFromFile";
+            this.btnLoadFromFile.Size = new Size(0x55, 0x17);
+            this.btnLoadFromFile.TabIndex = 3;
+            this.btnLoadFromFile.Text = "Load from file";
+            this.btnLoadFromFile.UseVisualStyleBackColor = true;
+            this.btnLoadFromFile.Click += new EventHandler(this.btnLoadFromFile_Click);
+            this.chkTrans.Anchor = AnchorStyles.Left;
+            this.chkTrans.AutoSize = true;
+            this.chkTrans.Location = new Point(0x23a, 0x1db);
+            this.chkTrans.Margin = new Padding(3, 3, 0, 3);
+            this.chkTrans.Name = "chkTrans";
+            this.chkTrans.Size = new Size(0x83, 0x11);
+            this.chkTrans.TabIndex = 2;
+            this.chkTrans.Text = "Run single transaction";
+            this.chkTrans.UseVisualStyleBackColor = true;
+            this.cboDatabase.Anchor = AnchorStyles.Left;
+            this.cboDatabase.DisplayMember = "Name";
+            this.cboDatabase.FormattingEnabled = true;
+            this.cboDatabase.Location = new Point(0x1dc, 0x1d9);
+            this.cboDatabase.Name = "cboDatabase";
+            this.cboDatabase.Size = new Size(0x57, 0x15);
+            this.cboDatabase.TabIndex = 1;
+            this.cboDatabase.ValueMember = "Path";
+            this.lblDemographicCatalog.Anchor = AnchorStyles.Left;
+            this.lblDemographicCatalog.AutoSize = true;
+            this.lblDemographicCatalog.Location = new Point(0x1a1, 0x1dd);
+            this.lblDemographicCatalog.Name = "lblDemographicCatalog";
+
+            this.lblDemographicCatalog.Size = new Size(0x35, 0x0d);
+            this.lblDemographicCatalog.TabIndex = 0x12;
+            this.lblDemographicCatalog.Text = "Database";
+            this.lblTable.Anchor = AnchorStyles.Left | AnchorStyles.Right;
+            this.lblTable.Location = new Point(3, 0x1db);
+            this.lblTable.Name = "lblTable";
+            this.lblTable.Size = new Size(0x198, 0x10);
+            this.lblTable.TabIndex = 0x13;
+            this.tableLayoutPanel1.SetColumnSpan(this.tbScript, 6);
+            this.tbScript.Dock = DockStyle.Fill;
+            this.tbScript.Location = new Point(3, 3);
+            this.tbScript.Multiline = true;
+            this.tbScript.Name = "tbScript";
+            this.tbScript.ScrollBars = ScrollBars.Both;
+            this.tbScript.Size = new Size(880, 0x1cf);
+            this.tbScript.TabIndex = 0;
+            base.AutoScaleDimensions = new SizeF(6f, 13f);
+            base.AutoScaleMode = AutoScaleMode.Font;
+            base.ClientSize = new Size(0x376, 0x1f2);
+            base.Controls.Add(this.tableLayoutPanel1);
+            base.Icon = (Icon)resources.GetObject("$this.Icon");
+            base.Name = "frmRunSQLScript";
+            base.ShowInTaskbar = false;
+            base.StartPosition = FormStartPosition.CenterScreen;
+            this.Text = "Run SQL Script";
+            base.Load += new EventHandler(this.frmRunSQLScript_Load);
+            this.tableLayoutPanel1.ResumeLayout(false);
+            this.tableLayoutPanel1.PerformLayout();
+            base.ResumeLayout(false);
+        }
+    }
+}

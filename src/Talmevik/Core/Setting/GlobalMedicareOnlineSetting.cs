@@ -27,8 +27,11 @@ namespace Talmevik.Core.Setting
                             // FromDto and ToDto only work after Instance has been read at least
                             // once.
                             _instance = new GlobalMedicareOnlineSetting();
-                            Mapper.CreateMap<GlobalMedicareOnlineSetting, MedicareOnlineSettingDTO>();
-                            Mapper.CreateMap<MedicareOnlineSettingDTO, GlobalMedicareOnlineSetting>();
+                            Mapper.Initialize(cfg =>
+                            {
+                                cfg.CreateMap<GlobalMedicareOnlineSetting, MedicareOnlineSettingDTO>();
+                                cfg.CreateMap<MedicareOnlineSettingDTO, GlobalMedicareOnlineSetting>();
+                            });
                         }
                     }
                 }

@@ -1,0 +1,10 @@
+namespace Talmevik.Common
+{
+    /// <summary>
+    /// How serious a message that GeneralUtils shows is.
+    /// </summary>
+    public enum eErrroLevel
+    {
+        ERROR
+    }
+}

@@ -1,0 +1,34 @@
+namespace Talmevik.Core.Setting
+{
+    partial class frmLoginDBDS
+    {
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            // 
+            // lblDemographicCatalog
+            // 
+            this.lblDemographicCatalog.Text = "Day surgery catalog:";
+            // 
+            // lblMedicalCatalog
+            // 
+            this.lblMedicalCatalog.Visible = false;
+            // 
+            // txtMedicalCatalog
+            // 
+            this.txtMedicalCatalog.Visible = false;
+            // 
+            // frmLoginDBDS
+            // 
+            this.ClientSize = new System.Drawing.Size(344, 207);
+            this.Name = "frmLoginDBDS";
+            this.Text = "Day Surgery Database Login";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        #endregion
+    }
+}

@@ -81,7 +81,8 @@ namespace ClinicCoreSetting.Tests
         [InlineData("Practice.mdf", "(local)", "Clinic")]
         public void PracticeSystemPathGivesTheServerAndCatalog(string path, string server, string catalog)
         {
-            using (var key = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\VB and VBA Program Settings\Practice\Practice"))
+            const string practiceKey = @"SOFTWARE\VB and VBA Program Settings\Practice";
+            using (var key = Registry.CurrentUser.CreateSubKey(practiceKey + @"\Practice"))
             {
                 key.SetValue("DatabasePath", path);
                 key.SetValue("DBUserName", "p2k");
@@ -89,9 +90,16 @@ namespace ClinicCoreSetting.Tests
             }
             server = server ?? Environment.MachineName;
 
-            Assert.Equal(server, DatabaseSetting.ReadDBInfoFromP2K());
-            Assert.Equal(catalog, DatabaseSetting.Instance.MNDemographicCatalog);
-            Assert.Equal(server == "(local)" ? Password : "p2k-pw", DatabaseSetting.Instance.MNSqlPassword);
+            try
+            {
+                Assert.Equal(server, DatabaseSetting.ReadDBInfoFromP2K());
+                Assert.Equal(catalog, DatabaseSetting.Instance.MNDemographicCatalog);
+                Assert.Equal(server == "(local)" ? Password : "p2k-pw", DatabaseSetting.Instance.MNSqlPassword);
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(practiceKey);
+            }
         }
     }
 }

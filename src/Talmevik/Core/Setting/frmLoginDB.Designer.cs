@@ -169,6 +169,7 @@ namespace Talmevik.Core.Setting
             this.MinimizeBox = false;
             this.Name = "frmLoginDB";
             this.ShowInTaskbar = false;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Database Login";
             this.Load += new System.EventHandler(this.frmLoginDB_Load);
             this.Shown += new System.EventHandler(this.frmLoginDB_Shown);

@@ -22,7 +22,6 @@ namespace Talmevik.Core.Setting
             // 
             // frmLoginDBDS
             // 
-            this.ClientSize = new System.Drawing.Size(344, 207);
             this.Name = "frmLoginDBDS";
             this.Text = "Day Surgery Database Login";
             this.ResumeLayout(false);

@@ -1,0 +1,15 @@
+namespace ClinicCoreSetting.Example
+{
+    using System;
+    using System.Windows.Forms;
+
+    public static class Program
+    {
+        [STAThread]
+        public static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.Run(new frmClinicSettings());
+        }
+    }
+}

@@ -109,6 +109,7 @@ namespace SqlServer
         private void Serve(TcpClient client)
         {
             SqliteConnection db = null;
+            long transaction = 0;
             try
             {
                 var stream = client.GetStream();
@@ -133,7 +134,7 @@ namespace SqlServer
                             CallProcedure(db, message, reply);
                             break;
                         case 14:
-                            Transaction(db, message, reply);
+                            Transaction(db, message, reply, ref transaction);
                             break;
                         case 6:
                             reply.Done(0x20, 0, 0);
@@ -321,7 +322,11 @@ namespace SqlServer
             return text.ToString();
         }
 
-        private void Transaction(SqliteConnection db, byte[] message, Reply reply)
+        /// <summary>
+        /// Begin, commit and rollback requests; each transaction gets a descriptor of its own, which
+        /// the connection keeps until it ends.
+        /// </summary>
+        private void Transaction(SqliteConnection db, byte[] message, Reply reply, ref long transaction)
         {
             var request = BitConverter.ToUInt16(message, BitConverter.ToInt32(message, 0));
             var sql = request == 5 ? "BEGIN" : request == 7 ? "COMMIT" : request == 8 ? "ROLLBACK" : null;
@@ -336,11 +341,12 @@ namespace SqlServer
                 }
                 if (request == 5)
                 {
-                    reply.EnvChange(8, BitConverter.GetBytes(Interlocked.Increment(ref _lastTransaction)), new byte[0]);
+                    transaction = Interlocked.Increment(ref _lastTransaction);
+                    reply.EnvChange(8, BitConverter.GetBytes(transaction), new byte[0]);
                 }
                 else if (request == 7 || request == 8)
                 {
-                    reply.EnvChange((byte)(request + 2), new byte[0], BitConverter.GetBytes(_lastTransaction));
+                    reply.EnvChange((byte)(request + 2), new byte[0], BitConverter.GetBytes(transaction));
                 }
                 reply.Done(0, 0, 0);
             }

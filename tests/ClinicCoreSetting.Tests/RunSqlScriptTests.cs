@@ -1,6 +1,5 @@
 namespace ClinicCoreSetting.Tests
 {
-    using System;
     using System.IO;
     using System.Windows.Forms;
     using Xunit;

@@ -56,13 +56,13 @@ namespace Netha.HI.Adapter
         /// </summary>
         public HPIOSearchResult ValidateHPIO_Clinic(string hpio, string name, string detail, string address)
         {
-            var file = HISetting.Load().DirectoryFile;
-            if (string.IsNullOrEmpty(file) || !File.Exists(HISetting.FullPath(file)))
+            var file = HISetting.FullPath(HISetting.Load().DirectoryFile);
+            if (!File.Exists(file))
             {
                 return null;
             }
             var number = new string((hpio ?? "").Where(char.IsDigit).ToArray());
-            var found = File.ReadAllLines(HISetting.FullPath(file))
+            var found = File.ReadAllLines(file)
                 .Select(line => line.Split('|'))
                 .Where(fields => fields.Length == 4)
                 .FirstOrDefault(fields => number.Length > 0 ? fields[0] == number : Same(fields[1], name));
@@ -90,8 +90,7 @@ namespace Netha.HI.Adapter
         /// </summary>
         public bool ValidationCerts()
         {
-            var file = HISetting.Load().CertificateFile;
-            return !string.IsNullOrEmpty(file) && File.Exists(HISetting.FullPath(file));
+            return File.Exists(HISetting.FullPath(HISetting.Load().CertificateFile));
         }
 
         public void ShowHISetting(IWin32Window owner)

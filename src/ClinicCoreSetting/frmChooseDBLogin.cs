@@ -57,12 +57,14 @@ namespace ClinicCoreSetting
 
         private void button_manual_Click(object sender, EventArgs e)
         {
-            frmLoginDB f = new frmLoginDB();
-            // On OK the setting property is left as it was.
-            if (f.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            using (frmLoginDB f = new frmLoginDB())
             {
-                DialogResult = System.Windows.Forms.DialogResult.OK;
-                Close();
+                // On OK the setting property is left as it was.
+                if (f.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                {
+                    DialogResult = System.Windows.Forms.DialogResult.OK;
+                    Close();
+                }
             }
         }
 

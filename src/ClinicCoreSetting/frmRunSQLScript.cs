@@ -6,6 +6,7 @@ namespace ClinicCoreSetting
     using System.Data.SqlClient;
     using System.Drawing;
     using System.IO;
+    using System.Text.RegularExpressions;
     using System.Windows.Forms;
     using Talmevik.Core.Setting;
     using Talmevik.Winform;
@@ -59,11 +60,18 @@ namespace ClinicCoreSetting
                 var flag = true;
                 var str = "";
                 var commands = new ArrayList();
+                var inComment = false;
                 foreach (var str2 in this.tbScript.Lines)
                 {
+                    // A block comment's lines are dropped up to the one that closes it.
+                    if (inComment || str2.Trim().StartsWith("/*"))
+                    {
+                        inComment = !str2.Contains("*/");
+                        continue;
+                    }
                     if (!str2.ToUpper().Trim().Equals("GO"))
                     {
-                        if (!str2.Trim().StartsWith("--") && !str2.Trim().StartsWith("/*") && !str2.Trim().Equals(string.Empty))
+                        if (!str2.Trim().StartsWith("--") && !str2.Trim().Equals(string.Empty))
                         {
                             str = str + Environment.NewLine + str2;
                         }
@@ -74,15 +82,10 @@ namespace ClinicCoreSetting
                     }
                     else
                     {
-                        // Collapses runs of spaces one pair at a time, e.g. "A    B" becomes "A
-                        // B". Tabs become spaces only afterwards, so a tab next to a space leaves
-                        // two spaces.
-                        for (str = str.Trim();
-                            str.IndexOf("  ") > -1;
-                            str = str.Replace("  ", " "))
-                        {
-                        }
-                        str = str.Replace("\t", " ");
+                        // Collapses each run of spaces and tabs to one space, e.g. "A \t  B"
+                        // becomes "A B", but leaves quoted literals as they are, since their text
+                        // is data.
+                        str = Regex.Replace(str.Trim(), "('[^']*')|[ \t]+", m => m.Groups[1].Success ? m.Value : " ");
                         if (!str.Equals(string.Empty))
                         {
                             commands.Add(str);
@@ -90,11 +93,11 @@ namespace ClinicCoreSetting
                         str = ""; // Clear previous command after added to command list
                     }
                 }
-                // The text after the last GO is added as it stands, without trimming or space
-                // collapsing, so it still begins with a line break.
+                // The text after the last GO is trimmed, not collapsed, so that it does not begin
+                // with a line break and an EXEC there is still seen.
                 if (!str.Equals(""))
                 {
-                    commands.Add(str);
+                    commands.Add(str.Trim());
                 }
                 // Must run before the connection is opened. An empty database name keeps whatever
                 // connection string was built before.
@@ -158,10 +161,15 @@ namespace ClinicCoreSetting
                             return;
                         }
                     }
-                    // Commits only when the last command reported success.
+                    // Commits only when the last command reported success, and otherwise rolls
+                    // back, as No does after a failure.
                     if (flag)
                     {
                         SqlConnectionObject.Commit();
+                    }
+                    else
+                    {
+                        SqlConnectionObject.Rollback();
                     }
                 }
                 else
@@ -249,6 +257,7 @@ namespace ClinicCoreSetting
             }
             catch (Exception exception)
             {
+                this.tbScript.Visible = true;
                 GeneralUtils.ShowErrorMessage(exception.Message, Talmevik.Common.eErrroLevel.ERROR);
             }
         }
@@ -295,9 +304,9 @@ namespace ClinicCoreSetting
             this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 137f));
             this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 91f));
             this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 90f));
-            this.tableLayoutPanel1.Controls.Add(this.btnRunScript, 4, 1);
-            this.tableLayoutPanel1.Controls.Add(this.btnLoadFromFile, 3, 1);
-            this.tableLayoutPanel1.Controls.Add(this.chkTrans, 2, 1);
+            this.tableLayoutPanel1.Controls.Add(this.btnRunScript, 5, 1);
+            this.tableLayoutPanel1.Controls.Add(this.btnLoadFromFile, 4, 1);
+            this.tableLayoutPanel1.Controls.Add(this.chkTrans, 3, 1);
             this.tableLayoutPanel1.Controls.Add(this.cboDatabase, 2, 1);
             this.tableLayoutPanel1.Controls.Add(this.lblDemographicCatalog, 1, 1);
             this.tableLayoutPanel1.Controls.Add(this.lblTable, 0, 1);

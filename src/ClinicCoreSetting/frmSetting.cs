@@ -33,14 +33,22 @@ namespace ClinicCoreSetting
 
         private void btCancel_Click(object sender, EventArgs e)
         {
+            base.DialogResult = DialogResult.Cancel;
+            base.Close();
+        }
+
+        /// <summary>
+        /// Runs however the dialog ends, so closing it with the window's close box discards the
+        /// edits as Cancel does.
+        /// </summary>
+        private void frmSetting_FormClosed(object sender, FormClosedEventArgs e)
+        {
             // Reload discards the grid edits by reading the stored values back. Without it, a
             // cancelled edit would stay in the live object.
-            if (this._setting != null)
+            if (base.DialogResult != DialogResult.OK && this._setting != null)
             {
                 this._setting.Reload();
             }
-            base.DialogResult = DialogResult.Cancel;
-            base.Close();
         }
 
         private void btOK_Click(object sender, EventArgs e)
@@ -155,6 +163,7 @@ namespace ClinicCoreSetting
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.Name = "frmSetting";
             this.Text = "Setting";
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmSetting_FormClosed);
             this.panel1.ResumeLayout(false);
             this.ResumeLayout(false);
 

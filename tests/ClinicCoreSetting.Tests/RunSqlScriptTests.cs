@@ -1,5 +1,6 @@
 namespace ClinicCoreSetting.Tests
 {
+    using System;
     using System.IO;
     using System.Windows.Forms;
     using Xunit;
@@ -20,13 +21,14 @@ namespace ClinicCoreSetting.Tests
             var file = Path.Combine(Base, "script.sql");
             File.WriteAllLines(file, new[]
             {
-                "/* visits */", "INSERT INTO Visit VALUES (1, 'first')", "go", "",
-                "-- the second", "INSERT INTO Visit", "  VALUES (2, 'second')", "GO", "UPDATE Visit SET Note = 'done'"
+                "/* visits", "   of the day */", "INSERT INTO Visit VALUES (1, 'first')", "go", "",
+                "-- the second", "INSERT INTO Visit", "  VALUES (2, 'second  visit')", "GO", "UPDATE Visit SET Note = 'done' WHERE Id = 1"
             });
             Call(_form, "loadFromFile", file);
 
             Assert.Equal(new[] { "The script run finished!" }, Run(false));
-            Assert.Equal(2, Sql("SELECT COUNT(*) FROM Visit WHERE Note = 'done'"));
+            Assert.Equal(1, Sql("SELECT COUNT(*) FROM Visit WHERE Note = 'done'"));
+            Assert.Equal("second  visit", Sql("SELECT Note FROM Visit WHERE Id = 2"));
         }
 
         [Theory]
@@ -41,6 +43,20 @@ namespace ClinicCoreSetting.Tests
             Assert.Contains("no such table: Missing", shown[0]);
             Assert.Equal("Click Yes to continue the process. NO to cancel", shown[1]);
             Assert.Equal(kept, Sql("SELECT COUNT(*) FROM Visit"));
+        }
+
+        [Fact]
+        public void AFailedLastBatchIsShownAndRollsBackTheTransaction()
+        {
+            _form.tbScript.Text = "INSERT INTO Visit VALUES (1, 'first')\r\nGO\r\nINSERT INTO Missing VALUES (2)";
+            Assert.Contains("no such table: Missing", Assert.Single(Run(true)));
+            // A transaction left open would keep the table locked for this write.
+            Sql("INSERT INTO Visit VALUES (4, 'after')");
+            Assert.Equal(1, Sql("SELECT COUNT(*) FROM Visit"));
+
+            // A procedure call after the last GO is run as one, so its error names the batch.
+            _form.tbScript.Text = "INSERT INTO Visit VALUES (5, 'fifth')\r\nGO\r\nEXEC CountVisits";
+            Assert.EndsWith(Environment.NewLine + "EXEC CountVisits", Assert.Single(Run(true)));
         }
 
         /// <summary>

@@ -28,13 +28,15 @@ namespace ClinicCoreSetting.Tests
             Assert.Equal("30", Sql("SELECT SettingValue FROM ClinicCoreSetting WHERE SettingName = 'App_CheckNewPatientDays'"));
         }
 
-        [Fact]
-        public void EditorCancelBringsBackTheStoredValues()
+        [Theory]
+        [InlineData("btCancel")]
+        [InlineData(null)]
+        public void EditorCancelOrCloseBoxBringsBackTheStoredValues(string button)
         {
             _setting.App_ShowPatientPhone = true;
             _setting.Save();
 
-            var result = Edit("btCancel", grid => _setting.App_ShowPatientPhone = false);
+            var result = Edit(button, grid => _setting.App_ShowPatientPhone = false);
 
             Assert.Equal(DialogResult.Cancel, result);
             Assert.True(_setting.App_ShowPatientPhone);
@@ -54,7 +56,7 @@ namespace ClinicCoreSetting.Tests
 
         /// <summary>
         /// Opens frmSetting on the appointment settings, lets change work on its grid, then presses
-        /// the button.
+        /// the button, or with none closes the window as its close box does.
         /// </summary>
         private DialogResult Edit(string button, Action<PropertyGrid> change)
         {
@@ -62,7 +64,14 @@ namespace ClinicCoreSetting.Tests
             Modal(() => result = new frmSetting(_setting).ShowDialog(), form =>
             {
                 change(Field<PropertyGrid>(form, "propertyGridEx1"));
-                Field<Button>(form, button).PerformClick();
+                if (button == null)
+                {
+                    form.Close();
+                }
+                else
+                {
+                    Field<Button>(form, button).PerformClick();
+                }
             });
             return result;
         }

@@ -76,17 +76,22 @@ namespace ClinicCoreSetting.Tests
         }
 
         [Theory]
-        [InlineData(@"\\SRV\Data\Practice.mdf", "SRV", "Practice")]
-        [InlineData(@"C:\Data\Clinic.mdf", null, "Clinic")]
-        [InlineData("Practice.mdf", "(local)", "Clinic")]
-        public void PracticeSystemPathGivesTheServerAndCatalog(string path, string server, string catalog)
+        [InlineData(@"\\SRV\Data\Practice.mdf", "SRV", "Practice", "p2k-pw")]
+        [InlineData(@"C:\Data\Clinic.mdf", null, "Clinic", "p2k-pw")]
+        [InlineData("Practice.mdf", "(local)", "Clinic", Password)]
+        [InlineData(@"\\SRV\Data\Practice.mdf", "SRV", "Practice", "")]
+        public void PracticeSystemPathGivesTheServerAndCatalog(string path, string server, string catalog, string password)
         {
             const string practiceKey = @"SOFTWARE\VB and VBA Program Settings\Practice";
             using (var key = Registry.CurrentUser.CreateSubKey(practiceKey + @"\Practice"))
             {
                 key.SetValue("DatabasePath", path);
-                key.SetValue("DBUserName", "p2k");
-                key.SetValue("DBPassword", "p2k-pw");
+                // An entry for an integrated login holds no user name or password.
+                if (password != "")
+                {
+                    key.SetValue("DBUserName", "p2k");
+                    key.SetValue("DBPassword", "p2k-pw");
+                }
             }
             server = server ?? Environment.MachineName;
 
@@ -94,7 +99,7 @@ namespace ClinicCoreSetting.Tests
             {
                 Assert.Equal(server, DatabaseSetting.ReadDBInfoFromP2K());
                 Assert.Equal(catalog, DatabaseSetting.Instance.MNDemographicCatalog);
-                Assert.Equal(server == "(local)" ? Password : "p2k-pw", DatabaseSetting.Instance.MNSqlPassword);
+                Assert.Equal(password, DatabaseSetting.Instance.MNSqlPassword);
             }
             finally
             {

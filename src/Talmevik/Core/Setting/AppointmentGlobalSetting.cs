@@ -35,18 +35,19 @@ namespace Talmevik.Core.Setting
             // value is returned unchanged.
             if (edSvc != null)
             {
-                TextEditForm EditorView = new TextEditForm();
-
-                if (value != null)
+                using (TextEditForm EditorView = new TextEditForm())
                 {
-                    // A null value leaves the box empty rather than failing on ToString.
-                    EditorView.Value = value.ToString();
-                }
+                    if (value != null)
+                    {
+                        // A null value leaves the box empty rather than failing on ToString.
+                        EditorView.Value = value.ToString();
+                    }
 
-                if (edSvc.ShowDialog(EditorView) == DialogResult.OK)
-                {
-                    // A non-string value comes back as its text, since the box only holds strings.
-                    value = EditorView.Value;
+                    if (edSvc.ShowDialog(EditorView) == DialogResult.OK)
+                    {
+                        // A non-string value comes back as its text, since the box only holds strings.
+                        value = EditorView.Value;
+                    }
                 }
             }
             return value;

@@ -378,48 +378,50 @@ namespace Talmevik.Core.Setting
             string datasource = "(local)";
             string catalog = "Practice";
 
-            RegistryKey key = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\VB and VBA Program Settings\Practice\Practice");
-            if (key == null)
-                return datasource;
-            object path = key.GetValue("DatabasePath");
-            if (path == null)
-                return datasource;
-
-            // Example: "\\SRV\Data\Practice.mdf" gives data source "SRV" and catalog "Practice".
-            // "C:\Data\Practice.mdf" gives this machine's name and catalog "Practice".
-            var tmp = path.ToString().Trim(new char[] { '\\' }).Split(new char[] { '\\' });
-            if (tmp.Length > 1)
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\VB and VBA Program Settings\Practice\Practice"))
             {
-                if (path.ToString().StartsWith(@"\"))
+                if (key == null)
+                    return datasource;
+                object path = key.GetValue("DatabasePath");
+                if (path == null)
+                    return datasource;
+
+                // Example: "\\SRV\Data\Practice.mdf" gives data source "SRV" and catalog "Practice".
+                // "C:\Data\Practice.mdf" gives this machine's name and catalog "Practice".
+                var tmp = path.ToString().Trim(new char[] { '\\' }).Split(new char[] { '\\' });
+                if (tmp.Length > 1)
                 {
-                    datasource = tmp[0];
+                    if (path.ToString().StartsWith(@"\"))
+                    {
+                        datasource = tmp[0];
+                    }
+                    else
+                    {
+                        datasource = Environment.MachineName;
+                    }
+                    catalog = tmp[tmp.Length - 1];
+                    if (catalog.EndsWith(".mdf", StringComparison.OrdinalIgnoreCase))
+                    {
+                        catalog = catalog.Substring(0, catalog.Length - 4);
+                    }
                 }
                 else
                 {
-                    datasource = Environment.MachineName;
+                    return datasource;
                 }
-                catalog = tmp[tmp.Length - 1];
-                if (catalog.EndsWith(".mdf"))
-                {
-                    catalog = catalog.Substring(0, catalog.Length - 4);
-                }
-            }
-            else
-            {
+
+                // The caller must still call Save for the imported values to be kept.
+                string username = key.GetValue("DBUserName", "").ToString();
+                string password = key.GetValue("DBPassword", "").ToString();
+                var ds = DatabaseSetting.Instance;
+                ds.MNDataSource = datasource;
+                ds.MNDemographicCatalog = catalog;
+                ds.MNSqlUsername = username;
+                ds.MNSqlPassword = password;
+                ds.MNAuthenticateMode = eAuthenticateMode.Fixed;
+
                 return datasource;
             }
-
-            // The caller must still call Save for the imported values to be kept.
-            string username = key.GetValue("DBUserName").ToString();
-            string password = key.GetValue("DBPassword").ToString();
-            var ds = DatabaseSetting.Instance;
-            ds.MNDataSource = datasource;
-            ds.MNDemographicCatalog = catalog;
-            ds.MNSqlUsername = username;
-            ds.MNSqlPassword = password;
-            ds.MNAuthenticateMode = eAuthenticateMode.Fixed;
-
-            return datasource;
         }
 
         /// <summary>

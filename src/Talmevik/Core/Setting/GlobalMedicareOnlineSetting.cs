@@ -25,13 +25,14 @@ namespace Talmevik.Core.Setting
                         {
                             // AutoMapper maps are registered once, together with the instance, so
                             // FromDto and ToDto only work after Instance has been read at least
-                            // once.
-                            _instance = new GlobalMedicareOnlineSetting();
+                            // once. They are registered first, so no thread sees the instance
+                            // before its maps.
                             Mapper.Initialize(cfg =>
                             {
                                 cfg.CreateMap<GlobalMedicareOnlineSetting, MedicareOnlineSettingDTO>();
                                 cfg.CreateMap<MedicareOnlineSettingDTO, GlobalMedicareOnlineSetting>();
                             });
+                            _instance = new GlobalMedicareOnlineSetting();
                         }
                     }
                 }

@@ -326,18 +326,19 @@ namespace Talmevik.Core.Setting
         public static bool ConfigDatabase(bool checkMedinet = true, bool checkMedinetContent = true)
         {
             bool ret = false;
-            var dlg = new frmLoginDB
+            using (var dlg = new frmLoginDB
             {
                 checkConnection = false,
                 CheckMedinetDatabase = checkMedinet,
                 CheckMedinetContentDatabase = checkMedinetContent,
                 StartPosition = FormStartPosition.CenterScreen
-            };
-
-            if (dlg.ShowDialog() == DialogResult.OK)
+            })
             {
-                var p = Thread.CurrentPrincipal;
-                ret = true;
+                if (dlg.ShowDialog() == DialogResult.OK)
+                {
+                    var p = Thread.CurrentPrincipal;
+                    ret = true;
+                }
             }
             return ret;
         }
@@ -345,10 +346,12 @@ namespace Talmevik.Core.Setting
         public static bool ConfigDatabaseV2(bool checkMedinet = true, bool checkMedinetContent = true)
         {
             bool ret = false;
-            ClinicCoreSetting.frmChooseDBLogin frm = new ClinicCoreSetting.frmChooseDBLogin();
-            if (frm.ShowDialog() == DialogResult.OK)
+            using (ClinicCoreSetting.frmChooseDBLogin frm = new ClinicCoreSetting.frmChooseDBLogin())
             {
-                ret = true;
+                if (frm.ShowDialog() == DialogResult.OK)
+                {
+                    ret = true;
+                }
             }
             return ret;
         }
@@ -356,15 +359,17 @@ namespace Talmevik.Core.Setting
         public static bool ConfigDSDatabase()
         {
             bool ret = false;
-            var dlg = new frmLoginDBDS
+            using (var dlg = new frmLoginDBDS
             {
                 checkConnection = false,
                 StartPosition = FormStartPosition.CenterScreen
-            };
-            if (dlg.ShowDialog() == DialogResult.OK)
+            })
             {
-                var p = Thread.CurrentPrincipal;
-                ret = true;
+                if (dlg.ShowDialog() == DialogResult.OK)
+                {
+                    var p = Thread.CurrentPrincipal;
+                    ret = true;
+                }
             }
             return ret;
         }

@@ -57,23 +57,23 @@ namespace ClinicCoreSetting
                 // Holds the outcome of the last command. A false value makes the next pass of the
                 // loop ask the user before going on, and it also suppresses the final success
                 // message.
-                var flag = true;
-                var str = "";
+                var succeeded = true;
+                var batch = "";
                 var commands = new ArrayList();
                 var inComment = false;
-                foreach (var str2 in this.tbScript.Lines)
+                foreach (var line in this.tbScript.Lines)
                 {
                     // A block comment's lines are dropped up to the one that closes it.
-                    if (inComment || str2.Trim().StartsWith("/*"))
+                    if (inComment || line.Trim().StartsWith("/*"))
                     {
-                        inComment = !str2.Contains("*/");
+                        inComment = !line.Contains("*/");
                         continue;
                     }
-                    if (!str2.ToUpper().Trim().Equals("GO"))
+                    if (!line.ToUpper().Trim().Equals("GO"))
                     {
-                        if (!str2.Trim().StartsWith("--") && !str2.Trim().Equals(string.Empty))
+                        if (!line.Trim().StartsWith("--") && !line.Trim().Equals(string.Empty))
                         {
-                            str = str + Environment.NewLine + str2;
+                            batch = batch + Environment.NewLine + line;
                         }
                         else
                         {
@@ -85,19 +85,19 @@ namespace ClinicCoreSetting
                         // Collapses each run of spaces and tabs to one space, e.g. "A \t  B"
                         // becomes "A B", but leaves quoted literals as they are, since their text
                         // is data.
-                        str = Regex.Replace(str.Trim(), "('[^']*')|[ \t]+", m => m.Groups[1].Success ? m.Value : " ");
-                        if (!str.Equals(string.Empty))
+                        batch = Regex.Replace(batch.Trim(), "('[^']*')|[ \t]+", m => m.Groups[1].Success ? m.Value : " ");
+                        if (!batch.Equals(string.Empty))
                         {
-                            commands.Add(str);
+                            commands.Add(batch);
                         }
-                        str = ""; // Clear previous command after added to command list
+                        batch = ""; // Clear previous command after added to command list
                     }
                 }
                 // The text after the last GO is trimmed, not collapsed, so that it does not begin
                 // with a line break and an EXEC there is still seen.
-                if (!str.Equals(""))
+                if (!batch.Equals(""))
                 {
-                    commands.Add(str.Trim());
+                    commands.Add(batch.Trim());
                 }
                 // Must run before the connection is opened. An empty database name keeps whatever
                 // connection string was built before.
@@ -112,7 +112,7 @@ namespace ClinicCoreSetting
                         {
                             // The user is asked before each command that follows a failure.
                             // Choosing No rolls back every batch run so far.
-                            if (!flag)
+                            if (!succeeded)
                             {
                                 if (
                                     MessageBox.Show("Click Yes to continue the process. NO to cancel", "Error",
@@ -121,7 +121,7 @@ namespace ClinicCoreSetting
                                     SqlConnectionObject.Rollback();
                                     return;
                                 }
-                                flag = true;
+                                succeeded = true;
                             }
                             // The status label shows only the first line of a multi-line batch.
                             if (cmd.IndexOf(Environment.NewLine) > 0)
@@ -140,12 +140,12 @@ namespace ClinicCoreSetting
                                 var result = SqlConnectionObject.ReturnSingleField(cmd, conn);
                                 if (result != null)
                                 {
-                                    flag = !result.ToString().Equals("0");
+                                    succeeded = !result.ToString().Equals("0");
                                 }
                             }
                             else
                             {
-                                flag = SqlConnectionObject.RunNonQuery(cmd, conn);
+                                succeeded = SqlConnectionObject.RunNonQuery(cmd, conn);
                             }
                             // Lets the status label repaint between commands, since the whole run
                             // happens on the UI thread.
@@ -163,7 +163,7 @@ namespace ClinicCoreSetting
                     }
                     // Commits only when the last command reported success, and otherwise rolls
                     // back, as No does after a failure.
-                    if (flag)
+                    if (succeeded)
                     {
                         SqlConnectionObject.Commit();
                     }
@@ -180,7 +180,7 @@ namespace ClinicCoreSetting
                         {
                             // Without a transaction, batches that already ran stay applied when
                             // the user chooses No.
-                            if (!flag &&
+                            if (!succeeded &&
                                 (MessageBox.Show("Click Yes to continue the process. NO to cancel", "Error",
                                     MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No))
                             {
@@ -200,12 +200,12 @@ namespace ClinicCoreSetting
                                 var result = SqlConnectionObject.ReturnSingleField(cmd, 0);
                                 if (result != null)
                                 {
-                                    flag = !result.ToString().Equals("0");
+                                    succeeded = !result.ToString().Equals("0");
                                 }
                             }
                             else
                             {
-                                flag = SqlConnectionObject.RunNonQuery(cmd, 0);
+                                succeeded = SqlConnectionObject.RunNonQuery(cmd, 0);
                             }
                             Application.DoEvents();
                         }
@@ -217,7 +217,7 @@ namespace ClinicCoreSetting
                         }
                     }
                 }
-                if (flag)
+                if (succeeded)
                 {
                     MessageBox.Show("The script run finished!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
@@ -230,9 +230,9 @@ namespace ClinicCoreSetting
             if (this.cboDatabase.Text != string.Empty)
             {
                 var instance = DatabaseSetting.Instance;
-                var IntegratedSecurity = instance.MNAuthenticateMode == eAuthenticateMode.Trusted;
+                var integratedSecurity = instance.MNAuthenticateMode == eAuthenticateMode.Trusted;
                 SqlConnectionObject.BuildConnectionString(instance.MNDataSource, this.cboDatabase.Text,
-                    IntegratedSecurity, instance.MNSqlUsername, instance.MNSqlPassword);
+                    integratedSecurity, instance.MNSqlUsername, instance.MNSqlPassword);
             }
         }
 

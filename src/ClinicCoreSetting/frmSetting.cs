@@ -33,8 +33,8 @@ namespace ClinicCoreSetting
 
         private void btCancel_Click(object sender, EventArgs e)
         {
-            base.DialogResult = DialogResult.Cancel;
-            base.Close();
+            this.DialogResult = DialogResult.Cancel;
+            this.Close();
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace ClinicCoreSetting
         {
             // Reload discards the grid edits by reading the stored values back. Without it, a
             // cancelled edit would stay in the live object.
-            if (base.DialogResult != DialogResult.OK && this._setting != null)
+            if (this.DialogResult != DialogResult.OK && this._setting != null)
             {
                 this._setting.Reload();
             }
@@ -59,8 +59,8 @@ namespace ClinicCoreSetting
                 // form was built with the parameterless constructor.
                 this._setting.Save();
             }
-            base.DialogResult = DialogResult.OK;
-            base.Close();
+            this.DialogResult = DialogResult.OK;
+            this.Close();
         }
 
         protected override void Dispose(bool disposing)

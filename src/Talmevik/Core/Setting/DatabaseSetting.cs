@@ -1,5 +1,4 @@
 using System;
-using System.Threading;
 using System.Windows.Forms;
 using System.Security.Principal;
 using System.IO;
@@ -49,7 +48,6 @@ namespace Talmevik.Core.Setting
                     else
                     {
                         string settingFile = GetFilename();
-                        var tmp = new DatabaseSettingProfiles();
                         if (File.Exists(settingFile))
                         {
                             _setting = LocalDatabaseSetting.ReadFromFile(settingFile);
@@ -59,9 +57,9 @@ namespace Talmevik.Core.Setting
                             // When there is no settings file, the values held in the registry are
                             // copied into a new local file, so a switch to file storage keeps the
                             // existing details.
-                            RegistryDatabaseSetting tmp1 = new RegistryDatabaseSetting();
+                            RegistryDatabaseSetting registrySetting = new RegistryDatabaseSetting();
                             _setting = new LocalDatabaseSetting();
-                            CopySetting(tmp1, _setting);
+                            CopySetting(registrySetting, _setting);
                             LocalDatabaseSetting.SaveToFile(_setting as LocalDatabaseSetting, settingFile);
                         }
                     }
@@ -193,10 +191,10 @@ namespace Talmevik.Core.Setting
             {
                 using (StreamReader sr = File.OpenText(LocationFile))
                 {
-                    string tmp = sr.ReadLine();
+                    string firstLine = sr.ReadLine();
                     // Only the text "1" selects the registry; any other first line, or an empty
                     // file, means the local file.
-                    StoreSettingInRegistry = tmp == "1";
+                    StoreSettingInRegistry = firstLine == "1";
                     sr.Close();
                 }
             }
@@ -279,7 +277,7 @@ namespace Talmevik.Core.Setting
             }
             catch (Exception ex)
             {
-                MessageBox.Show("There was an error logging in. " + ex.Message.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("There was an error logging in. " + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             return ret;
         }
@@ -336,7 +334,6 @@ namespace Talmevik.Core.Setting
             {
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
-                    var p = Thread.CurrentPrincipal;
                     ret = true;
                 }
             }
@@ -367,7 +364,6 @@ namespace Talmevik.Core.Setting
             {
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
-                    var p = Thread.CurrentPrincipal;
                     ret = true;
                 }
             }
@@ -393,18 +389,18 @@ namespace Talmevik.Core.Setting
 
                 // Example: "\\SRV\Data\Practice.mdf" gives data source "SRV" and catalog "Practice".
                 // "C:\Data\Practice.mdf" gives this machine's name and catalog "Practice".
-                var tmp = path.ToString().Trim(new char[] { '\\' }).Split(new char[] { '\\' });
-                if (tmp.Length > 1)
+                var parts = path.ToString().Trim(new char[] { '\\' }).Split(new char[] { '\\' });
+                if (parts.Length > 1)
                 {
                     if (path.ToString().StartsWith(@"\"))
                     {
-                        datasource = tmp[0];
+                        datasource = parts[0];
                     }
                     else
                     {
                         datasource = Environment.MachineName;
                     }
-                    catalog = tmp[tmp.Length - 1];
+                    catalog = parts[parts.Length - 1];
                     if (catalog.EndsWith(".mdf", StringComparison.OrdinalIgnoreCase))
                     {
                         catalog = catalog.Substring(0, catalog.Length - 4);
@@ -418,12 +414,12 @@ namespace Talmevik.Core.Setting
                 // The caller must still call Save for the imported values to be kept.
                 string username = key.GetValue("DBUserName", "").ToString();
                 string password = key.GetValue("DBPassword", "").ToString();
-                var ds = DatabaseSetting.Instance;
-                ds.MNDataSource = datasource;
-                ds.MNDemographicCatalog = catalog;
-                ds.MNSqlUsername = username;
-                ds.MNSqlPassword = password;
-                ds.MNAuthenticateMode = eAuthenticateMode.Fixed;
+                var instance = DatabaseSetting.Instance;
+                instance.MNDataSource = datasource;
+                instance.MNDemographicCatalog = catalog;
+                instance.MNSqlUsername = username;
+                instance.MNSqlPassword = password;
+                instance.MNAuthenticateMode = eAuthenticateMode.Fixed;
 
                 return datasource;
             }

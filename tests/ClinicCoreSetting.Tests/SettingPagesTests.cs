@@ -43,9 +43,9 @@ namespace ClinicCoreSetting.Tests
         public void HiSearchFillsTheFieldsFromTheDirectoryAndTheyAreSaved()
         {
             var page = HiPage(true, "", "talmevik clinic");
-            Assert.Equal("Search HPI-O", Field<Button>(page, "btValidateHPOI").Text);
+            Assert.Equal("Search HPI-O", Field<Button>(page, "btValidateHPIO").Text);
 
-            Field<Button>(page, "btValidateHPOI").PerformClick();
+            Field<Button>(page, "btValidateHPIO").PerformClick();
             // Mono's binding hands the setting the box's text with the mask's hyphens.
             Assert.Equal(Hpio, Field<MaskedTextBox>(page, "txHPIO").Text.Replace("-", ""));
             Assert.Equal("General practice", Field<TextBox>(page, "txtOrgDetail").Text);
@@ -72,7 +72,7 @@ namespace ClinicCoreSetting.Tests
         public void HiValidationBeforeSaveWritesTheLookedUpValues()
         {
             var page = HiPage(true, Hpio, "Old name");
-            Assert.Equal("Validate HPI-O", Field<Button>(page, "btValidateHPOI").Text);
+            Assert.Equal("Validate HPI-O", Field<Button>(page, "btValidateHPIO").Text);
 
             Assert.Empty(Modal(page.ValidateBeforeSave));
             Assert.True(_setting.HIService_Enable);

@@ -34,7 +34,7 @@ namespace Talmevik.Core.Setting
             this.txtOrgDetail = new System.Windows.Forms.TextBox();
             this.txtOrgName = new System.Windows.Forms.TextBox();
             this.btHISetting = new System.Windows.Forms.Button();
-            this.btValidateHPOI = new System.Windows.Forms.Button();
+            this.btValidateHPIO = new System.Windows.Forms.Button();
             this.txHPIO = new System.Windows.Forms.MaskedTextBox();
             this.chkEnableHI = new System.Windows.Forms.CheckBox();
             this.groupBox4 = new System.Windows.Forms.GroupBox();
@@ -98,7 +98,7 @@ namespace Talmevik.Core.Setting
             this.groupBox3.Controls.Add(titleLabel);
             this.groupBox3.Controls.Add(this.txtOrgName);
             this.groupBox3.Controls.Add(this.btHISetting);
-            this.groupBox3.Controls.Add(this.btValidateHPOI);
+            this.groupBox3.Controls.Add(this.btValidateHPIO);
             this.groupBox3.Controls.Add(this.txHPIO);
             this.groupBox3.Controls.Add(label5);
             this.groupBox3.Controls.Add(this.chkEnableHI);
@@ -154,15 +154,15 @@ namespace Talmevik.Core.Setting
             this.btHISetting.UseVisualStyleBackColor = true;
             this.btHISetting.Click += new System.EventHandler(this.btHISetting_Click);
             // 
-            // btValidateHPOI
+            // btValidateHPIO
             // 
-            this.btValidateHPOI.Location = new System.Drawing.Point(241, 210);
-            this.btValidateHPOI.Name = "btValidateHPOI";
-            this.btValidateHPOI.Size = new System.Drawing.Size(100, 24);
-            this.btValidateHPOI.TabIndex = 7;
-            this.btValidateHPOI.Text = "Search HPI-O";
-            this.btValidateHPOI.UseVisualStyleBackColor = true;
-            this.btValidateHPOI.Click += new System.EventHandler(this.btValidateHPOI_Click);
+            this.btValidateHPIO.Location = new System.Drawing.Point(241, 210);
+            this.btValidateHPIO.Name = "btValidateHPIO";
+            this.btValidateHPIO.Size = new System.Drawing.Size(100, 24);
+            this.btValidateHPIO.TabIndex = 7;
+            this.btValidateHPIO.Text = "Search HPI-O";
+            this.btValidateHPIO.UseVisualStyleBackColor = true;
+            this.btValidateHPIO.Click += new System.EventHandler(this.btValidateHPIO_Click);
             // 
             // txHPIO
             // 
@@ -277,7 +277,7 @@ namespace Talmevik.Core.Setting
         private System.Windows.Forms.MaskedTextBox txHPIO;
         private System.Windows.Forms.CheckBox chkEnableHI;
         private System.Windows.Forms.Button btHISetting;
-        private System.Windows.Forms.Button btValidateHPOI;
+        private System.Windows.Forms.Button btValidateHPIO;
         private System.Windows.Forms.GroupBox groupBox4;
         private System.Windows.Forms.Button btnMediSecureSetting;
         private System.Windows.Forms.CheckBox chkUseMediSecure;

@@ -36,7 +36,7 @@ namespace Talmevik.Core.Setting
                 // Moving focus fires the Validating event of the field being left, and DoEvents
                 // lets pending bindings push the typed text into the setting before the lookup
                 // runs.
-                btValidateHPOI.Focus();
+                btValidateHPIO.Focus();
                 Application.DoEvents();
                 HIHelper helper = GlobalInfo.GetIHIHelper();
                 // If the certificates fail, HI is switched off for this save instead of blocking
@@ -69,7 +69,7 @@ namespace Talmevik.Core.Setting
             }
         }
 
-        private void btValidateHPOI_Click(object sender, EventArgs e)
+        private void btValidateHPIO_Click(object sender, EventArgs e)
         {
             // The address is passed empty, so the lookup runs on number, name and detail only.
             HPIOSearchResult searchResult = GlobalInfo.GetIHIHelper().ValidateHPIO_Clinic(txHPIO.Text, txtOrgName.Text, txtOrgDetail.Text, "");
@@ -107,11 +107,11 @@ namespace Talmevik.Core.Setting
             // runs on load and when the HI checkbox changes.
             if (this.txHPIO.Text.Length > 0)
             {
-                btValidateHPOI.Text = "Validate HPI-O";
+                btValidateHPIO.Text = "Validate HPI-O";
             }
             else
             {
-                btValidateHPOI.Text = "Search HPI-O";
+                btValidateHPIO.Text = "Search HPI-O";
             }
         }
 
